@@ -1,0 +1,12 @@
+public class BtnShowHint : YaSingleMono<BtnShowHint>
+{
+    public void Show()
+    {
+        gameObject.SetActive(true);
+    }
+
+    public void Hide()
+    {
+        gameObject.SetActive(false);
+    }
+}

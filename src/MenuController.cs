@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using System.Linq;
+using MIVOBEX.Grids;
+using UnityEngine;
+
+public class MenuController : YaSingleMono<MenuController>
+{
+    public MenuGridAdapter menuGridAdapter;
+    /// <summary>
+    /// One-based, the level being played.
+    /// </summary>
+    public int curLevelIndex = 1;
+    public int unlockLevelIndex;
+    public List<string> playedLevels;
+    /// <summary>
+    /// Set when a touch stops a fast fling, so that touch does not also pick a level.
+    /// </summary>
+    public bool stoped;
+
+    protected override void Awake()
+    {
+        base.Awake();
+        unlockLevelIndex = PlayerPrefs.GetInt("UnlockLevel", 1);
+        playedLevels = PlayerPrefsX.GetStringArray("LevelsPlayed").ToList();
+    }
+
+    void Start()
+    {
+        menuGridAdapter.SetUpMenu(GamingUI.Instance.allLdrLevels.Length);
+    }
+
+    public void ShowMenu()
+    {
+        gameObject.SetActive(true);
+    }
+
+    public void HideMenu()
+    {
+        gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// Moves to the next level, back to the first after the last, and unlocks it.
+    /// </summary>
+    public void SetToNextLevel()
+    {
+        curLevelIndex = curLevelIndex % GamingUI.Instance.allLdrLevels.Length + 1;
+        if (curLevelIndex > unlockLevelIndex)
+        {
+            unlockLevelIndex = curLevelIndex;
+            PlayerPrefs.SetInt("UnlockLevel", unlockLevelIndex);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+public class NextFind : YaSingleMono<NextFind>
+{
+    public void Hide()
+    {
+        gameObject.SetActive(false);
+    }
+}
