@@ -1,5 +1,6 @@
 // Plays Unity's part: builds the scene that Unity would load, plays frames, and takes typed taps.
 using System;
+using System.Linq;
 using Com.TheFallenGames.OSA.CustomAdapters.GridView;
 using KKSDK;
 using MIVOBEX.Grids;
@@ -17,23 +18,13 @@ public static class Program
         return made.GetComponent<T>() ?? made.AddComponent<T>();
     }
 
-    static CanvasGroup Hidden(string name, Component parent)
-    {
-        var group = Add<CanvasGroup>(name, parent);
-        group.alpha = 0;
-        group.blocksRaycasts = false;
-        return group;
-    }
-
-    /// Built inactive, then set active, so every Awake runs after the fields are set.
+    // Built inactive, then set active, so every Awake runs after the fields are set.
     public static GameObject BuildScene()
     {
         var root = Add<Transform>("Root", null);
         root.gameObject.SetActive(false);
-        var sound = Add<SoundController>("Sound", root);
-        sound.gameObject.AddComponent<AudioSource>();
-        sound.winSound = new AudioClip { name = "win" };
-        sound.btnSound = new AudioClip { name = "button" };
+        var sound = Add<AudioSource>("Sound", root).gameObject.AddComponent<SoundController>();
+        (sound.winSound, sound.btnSound) = (new AudioClip { name = "win" }, new AudioClip { name = "button" });
 
         var ui = Add<GamingUI>("Game", root);
         ui.levelAsset = Resources.Load<TextAsset>("Levels");
@@ -41,13 +32,12 @@ public static class Program
         var model = ui.ldrController.modelPrefab = Add<MeshFilter>("Model", ui.ldrController).gameObject;
         model.SetActive(false);
         model.AddComponent<CenterPivot>();
-        var rotate = model.AddComponent<SelfRotate>();
-        rotate.rotateSpeed = new Vector3(0, 30, 0);
-        rotate.space = Space.World;
+        model.AddComponent<SelfRotate>().rotateSpeed = new Vector3(0, 30, 0);
         ui.levelName = Add<Text>("LevelName", ui);
-        ui.gameWinUI = Hidden("Win", ui);
+        ui.gameWinUI = Add<CanvasGroup>("Win", ui);
         ui.winIcon = Add<Image>("Icon", ui.gameWinUI);
-        ui.buttonNext = Hidden("Next", ui.gameWinUI);
+        ui.buttonNext = Add<CanvasGroup>("Next", ui.gameWinUI);
+        foreach (var hidden in new[] { ui.gameWinUI, ui.buttonNext }) (hidden.alpha, hidden.blocksRaycasts) = (0, false);
         ui.buttonNext.gameObject.AddComponent<Button>().onClick.AddListener(ui.StartNextLevel);
         ui.starParticle = Add<ParticleSystem>("Stars", ui.gameWinUI);
         ui.triParticle = Add<ParticleSystem>("Triangles", ui.gameWinUI);
@@ -75,7 +65,14 @@ public static class Program
         return root.gameObject;
     }
 
-    /// As in Unity, only an active object takes taps, and not under a CanvasGroup that blocks them.
+    // The list, moving at that speed, is touched.
+    public static void Fling(float speed)
+    {
+        MenuController.Instance.menuGridAdapter.Velocity = new Vector3(0, speed, 0);
+        MenuController.Instance.menuGridAdapter.StopMovement();
+    }
+
+    // As in Unity, only an active object takes taps, and not under a CanvasGroup that blocks them.
     public static bool Tap(GameObject root, string path)
     {
         var target = root.transform.Find(path);
@@ -90,27 +87,21 @@ public static class Program
     static void Print(Transform t, string indent)
     {
         if (!t.gameObject.activeSelf) return;
-        Console.Write(indent + t.name);
-        foreach (var c in t.GetComponents<Component>())
+        Console.WriteLine(indent + t.name + string.Concat(t.GetComponents<Component>().Select(c => c switch
         {
-            Console.Write(c switch
-            {
-                Text text => $" \"{text.text}\"",
-                Image i when i.enabled => $" [image {i.sprite?.name}, material {i.material?.name}, alpha {i.color.a:F2}]",
-                CanvasGroup g => $" [alpha {g.alpha:F2}{(g.blocksRaycasts ? "" : ", no taps")}]",
-                ParticleSystem p when p.isPlaying => " [playing]",
-                MeshFilter { mesh: Mesh m } => $" [{m.triangles.Length / 3} triangles at {t.position}, scale {t.localScale}, rotation {t.rotation}, colour {m.colors[0]}]",
-                _ => "",
-            });
-        }
-        Console.WriteLine();
+            Text text => $" \"{text.text}\"",
+            Image i when i.enabled => $" [image {i.sprite?.name}, material {i.material?.name}, alpha {i.color.a:F2}]",
+            CanvasGroup g => $" [alpha {g.alpha:F2}{(g.blocksRaycasts ? "" : ", no taps")}]",
+            ParticleSystem { isPlaying: true } => " [playing]",
+            MeshFilter { mesh: Mesh m } => $" [{m.triangles.Length / 3} triangles at {t.position}, scale {t.localScale}, rotation {t.rotation}, colour {m.colors[0]}]",
+            _ => "",
+        })));
         foreach (Transform child in t) Print(child, indent + "  ");
     }
 
     public static void Main()
     {
         var root = BuildScene();
-        var grid = MenuController.Instance.menuGridAdapter;
         for (string line = ""; line != null; line = Console.ReadLine())
         {
             string[] words = line.Split(' ', 2);
@@ -122,11 +113,8 @@ public static class Program
                     if (!Tap(root, words[1])) Console.WriteLine("nothing there takes a tap");
                     break;
                 case "wait" when number: Engine.Advance(value); break;
-                case "fling" when number:
-                    grid.Velocity = new Vector3(0, value, 0);
-                    grid.StopMovement();
-                    break;
-                case "scroll" when number: grid.ScrollTo(value); break;
+                case "fling" when number: Fling(value); break;
+                case "scroll" when number: MenuController.Instance.menuGridAdapter.ScrollTo(value); break;
                 default: Console.WriteLine("commands: tap PATH, wait SECONDS, fling SPEED, scroll POSITION"); break;
             }
             Engine.Advance(0);

@@ -2,8 +2,7 @@ using System;
 using UnityEngine.Events;
 
 /// <summary>
-/// Reaches AdsMethod.AdsRoot by reflection, so the game also runs in a build without the ads
-/// code: then nothing is shown and no interstitial is available.
+/// Reaches AdsMethod.AdsRoot by reflection, so the game also runs without the ads code.
 /// </summary>
 public static class AdsReflection
 {

@@ -3,9 +3,6 @@ using UnityEngine.EventSystems;
 
 public class CellBtn : MonoBehaviour, IPointerClickHandler
 {
-    /// <summary>
-    /// One-based, as MyGridItemModel.levelIndex.
-    /// </summary>
     public int cellLevelIndex;
     public bool isLock;
 

@@ -11,7 +11,7 @@ public class LDRcontroller : MonoBehaviour
 {
     public GameObject modelPrefab;
     private GameObject model;
-    private Color[] tint;
+    private List<Color> tint;
 
     // LDraw's standard palette, codes 0 to 15.
     private static readonly Color[] palette = new[]
@@ -29,7 +29,7 @@ public class LDRcontroller : MonoBehaviour
 
         var vertices = new List<Vector3>();
         var triangles = new List<int>();
-        var colors = new List<Color>();
+        tint = new List<Color>();
         foreach (string line in ldrText.Split('\n'))
         {
             // Type 3 lines are triangles and type 4 quads; meta (0), sub-file (1) and edge (2, 5)
@@ -46,7 +46,7 @@ public class LDRcontroller : MonoBehaviour
             for (int i = 0; i < xyz.Length / 3; i++)
             {
                 vertices.Add(new Vector3(xyz[i * 3], xyz[i * 3 + 1], xyz[i * 3 + 2]));
-                colors.Add(code >= 0 && code < palette.Length ? palette[code] : Color.gray);
+                tint.Add(code >= 0 && code < palette.Length ? palette[code] : Color.gray);
             }
             triangles.AddRange(new[] { first, first + 1, first + 2 });
             if (parts[0] == "4")
@@ -54,7 +54,6 @@ public class LDRcontroller : MonoBehaviour
                 triangles.AddRange(new[] { first, first + 2, first + 3 });
             }
         }
-        tint = colors.ToArray();
 
         // The model starts grey; the hint shows its colours.
         var mesh = new Mesh
@@ -70,6 +69,6 @@ public class LDRcontroller : MonoBehaviour
 
     public void ShowTint()
     {
-        model.GetComponent<MeshFilter>().mesh.colors = tint;
+        model.GetComponent<MeshFilter>().mesh.colors = tint.ToArray();
     }
 }

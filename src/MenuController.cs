@@ -6,15 +6,11 @@ using UnityEngine;
 public class MenuController : YaSingleMono<MenuController>
 {
     public MenuGridAdapter menuGridAdapter;
-    /// <summary>
-    /// One-based, the level being played.
-    /// </summary>
+    // One-based, the level being played.
     public int curLevelIndex = 1;
     public int unlockLevelIndex;
     public List<string> playedLevels;
-    /// <summary>
-    /// Set when a touch stops a fast fling, so that touch does not also pick a level.
-    /// </summary>
+    // Set when a touch stops a fast fling, so that touch does not also pick a level.
     public bool stoped;
 
     protected override void Awake()
@@ -39,9 +35,7 @@ public class MenuController : YaSingleMono<MenuController>
         gameObject.SetActive(false);
     }
 
-    /// <summary>
-    /// Moves to the next level, back to the first after the last, and unlocks it.
-    /// </summary>
+    // After the last level comes the first.
     public void SetToNextLevel()
     {
         curLevelIndex = curLevelIndex % GamingUI.Instance.allLdrLevels.Length + 1;

@@ -1,4 +1,4 @@
-// Stand-in for the KK ads SDK: no ad network; an ad ends as soon as it is shown.
+// Stand-in for the KK ads SDK: no ad network; an available ad ends as soon as it is shown.
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -14,18 +14,10 @@ public class AdsManager
     public void Init() => initialized = true;
     public bool IsAvailableInterstitial() => initialized;
     public bool IsAvailableRewardVideo() => initialized;
-
-    public void ShowInterstitial()
-    {
-        Debug.Log("[ads] interstitial");
-        if (initialized) onInterstitialClose?.Invoke();
-    }
-
-    public void ShowRewardVideo(string placement)
-    {
-        Debug.Log("[ads] reward video " + placement);
-        if (initialized) onRewardComplete?.Invoke();
-    }
+    public void ShowInterstitial() => Show("interstitial", onInterstitialClose);
+    public void ShowRewardVideo(string placement) => Show("reward video " + placement, onRewardComplete);
+    public void HideBanenr() => bannerShown = false;
+    public void LoadSplash() => Debug.Log("[ads] splash");
 
     public void ShowBanner(bool top)
     {
@@ -33,8 +25,11 @@ public class AdsManager
         if (initialized) onBannerImpression?.Invoke();
     }
 
-    public void HideBanenr() => bannerShown = false;
-    public void LoadSplash() => Debug.Log("[ads] splash");
+    void Show(string ad, UnityAction ended)
+    {
+        Debug.Log("[ads] " + ad);
+        if (initialized) ended?.Invoke();
+    }
 }
 
 public static class Analytics
