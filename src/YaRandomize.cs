@@ -3,9 +3,6 @@ using UnityEngine;
 
 public static class YaRandomize
 {
-    /// <summary>
-    /// Moves the mesh's vertices by its bounds' centre, so the pivot sits in the middle.
-    /// </summary>
     public static void CenterPivot(MeshFilter meshFilter)
     {
         Mesh mesh = meshFilter.mesh;

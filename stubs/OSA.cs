@@ -58,7 +58,7 @@ namespace Com.TheFallenGames.OSA.DataHelpers
 {
     public interface IOSA { void ResetItems(int count); }
 
-    // The stand-in has no inertia, so the bools that keep the scroll speed have nothing to keep.
+    // No inertia here: the bools that keep the scroll speed have nothing to keep.
     public class SimpleDataHelper<T>(IOSA adapter, bool keepVelocityOnCountChange)
     {
         public List<T> List { get; private set; } = new();

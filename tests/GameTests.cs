@@ -54,6 +54,7 @@ public class GameTests
         Assert.True(AdsManager.instance.bannerShown);
         Assert.Equal(21, Mesh.triangles.Length);
         Assert.Equal("(0.00, 0.50, 11.00)", Model.position.ToString());
+        Assert.Equal("(0.00, 0.00, 0.00)", Mesh.bounds.center.ToString());
         Assert.Equal(0.2f / Mesh.bounds.extents.magnitude, Model.localScale.x, 5);
         var before = Model.rotation;
         Engine.Advance(1);
