@@ -34,11 +34,12 @@ namespace Com.TheFallenGames.OSA.CustomAdapters.GridView
 
         public void ResetItems(int count)
         {
-            for (TCellVH last; cells.Count > count; Destroy(last.root.gameObject))
+            while (cells.Count > count)
             {
-                last = cells[^1];
+                var last = cells[^1];
                 OnBeforeRecycleOrDisableCellViewsHolder(last, -1);
                 cells.Remove(last);
+                Destroy(last.root.gameObject);
             }
             while (cells.Count < count)
             {
