@@ -32,8 +32,7 @@ public class LDRcontroller : MonoBehaviour
         tint = new List<Color>();
         foreach (string line in ldrText.Split('\n'))
         {
-            // Type 3 lines are triangles and type 4 quads; meta (0), sub-file (1) and edge (2, 5)
-            // lines are skipped.
+            // Type 3 lines are triangles and type 4 quads; other lines are skipped.
             string[] parts = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
             if (parts.Length == 0 || parts[0] != "3" && parts[0] != "4")
             {

@@ -28,6 +28,8 @@ public class MenuController : YaSingleMono<MenuController>
     public void ShowMenu()
     {
         gameObject.SetActive(true);
+        // Rebinds the cells: a win may have unlocked a level.
+        menuGridAdapter.Data.NotifyListChangedExternally(false);
     }
 
     public void HideMenu()

@@ -1,4 +1,4 @@
-// Stand-in for the OSA grid adapter, written from MenuGridAdapter and MyGridItemViewsHolder alone:
+// Stand-in for the OSA grid adapter, written from its callers alone:
 // one cell per item, no recycling, no scroll inertia.
 using System.Collections.Generic;
 using UnityEngine;
@@ -59,7 +59,7 @@ namespace Com.TheFallenGames.OSA.DataHelpers
 {
     public interface IOSA { void ResetItems(int count); }
 
-    // No inertia here: the bools that keep the scroll speed have nothing to keep.
+    // No inertia here, so the bools keep nothing.
     public class SimpleDataHelper<T>(IOSA adapter, bool keepVelocityOnCountChange)
     {
         public List<T> List { get; private set; } = new();

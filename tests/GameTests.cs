@@ -42,17 +42,19 @@ public class GameTests
         Assert.Equal(new[] { "1", "2", "3" }, Cells("TitleText"));
         Assert.Equal(new[] { "Duck", "House", "Tree" }, Cells("LevelName"));
         Assert.Equal(new[] { "gray", "gray", "gray" }, Cells("Image"));
+        Pick(1);
+        Assert.True(Menu.gameObject.activeSelf);
     }
 
     [Fact]
     public void PickingALevelShowsItsModelTurning()
     {
-        Pick(1);
+        Pick(0);
         Engine.Advance(0);
         Assert.False(Menu.gameObject.activeSelf);
-        Assert.Equal("House", LevelName);
+        Assert.Equal("Duck", LevelName);
         Assert.True(AdsManager.instance.bannerShown);
-        Assert.Equal(21, Mesh.triangles.Length);
+        Assert.Equal(15, Mesh.triangles.Length);
         Assert.Equal("(0.00, 0.50, 11.00)", Model.position.ToString());
         Assert.Equal("(0.00, 0.00, 0.00)", Mesh.bounds.center.ToString());
         Assert.Equal(0.2f / Mesh.bounds.extents.magnitude, Model.localScale.x, 5);
@@ -88,6 +90,8 @@ public class GameTests
     [Fact]
     public void WinningTheLastLevelLeadsToTheFirstAndIsKept()
     {
+        PlayerPrefs.SetInt("UnlockLevel", 3);
+        NewScene();
         Pick(2);
         Tap("Game/Skip");
         Engine.Advance(1.6f);
@@ -111,6 +115,8 @@ public class GameTests
         Assert.False(AdsManager.instance.bannerShown);
         Assert.True(Menu.gameObject.activeSelf);
         Assert.Equal(0, scene.transform.Find("Game/Win").GetComponent<CanvasGroup>().alpha);
+        Pick(1);
+        Assert.False(Menu.gameObject.activeSelf);
     }
 
     [Fact]

@@ -37,11 +37,10 @@ namespace MIVOBEX.Grids
 		{
 			titleText.text = model.title;
 			cellBtn.cellLevelIndex = model.levelIndex;
-            // The button and both lock images are cleared on every update, whatever the model's
-            // isLock says.
-            cellBtn.isLock = false;
-            lockImg.enabled = false;
-            lockImg2.enabled = false;
+            // The button and both lock images follow the model's isLock.
+            cellBtn.isLock = model.isLock;
+            lockImg.enabled = model.isLock;
+            lockImg2.enabled = model.isLock;
 			levelName.text = model.levelName;
             imageLoader.image.enabled = true;
             imageLoader.LoadIndex(model.levelIndex, false);
