@@ -117,8 +117,7 @@ public class GamingUI : YaSingleMono<GamingUI>
     public void BackToMenu()
     {
         endTime = System.DateTime.Now;
-        var totalSeconds = (endTime - startTime).TotalSeconds;
-        float playTime = (float) totalSeconds;
+        float playTime = (float)(endTime - startTime).TotalSeconds;
         OnHideBanner();
         TGAEvent.TrackFinishEvent("finish",playTime);
         MenuController.Instance.ShowMenu();
@@ -129,8 +128,7 @@ public class GamingUI : YaSingleMono<GamingUI>
     public void GameWin(bool skip=false)
     {
         endTime = System.DateTime.Now;
-        var totalSeconds = (endTime - startTime).TotalSeconds;
-        float playTime = (float) totalSeconds;
+        float playTime = (float)(endTime - startTime).TotalSeconds;
 
         TGAEvent.TrackFinishEvent("complete", playTime);
 
@@ -188,7 +186,7 @@ public class GamingUI : YaSingleMono<GamingUI>
             }
             catch
             {
-                lastLevel = lastLevel = allLdrLevels[allLdrLevels.Length - 1];
+                lastLevel = allLdrLevels[allLdrLevels.Length - 1];
             }
 
             levelName.text = lastLevel;
