@@ -4,16 +4,16 @@ public class CenterPivot : MonoBehaviour
 {
     void Start()
     {
-        MeshFilter mesh = GetComponent<MeshFilter>();
+        MeshFilter meshFilter = GetComponent<MeshFilter>();
 
-        if (mesh == null)
+        if (meshFilter == null)
         {
             return;
         }
 
-        Bounds originalBounds = mesh.mesh.bounds;
+        Bounds originalBounds = meshFilter.mesh.bounds;
 
-        YaRandomize.CenterPivot(mesh);
+        YaRandomize.CenterPivot(meshFilter);
 
         transform.position = new  Vector3(0, 0.5f, 11);
 
